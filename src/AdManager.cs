@@ -56,9 +56,18 @@ public class AdManager
 	public static bool showInterstatialWhenLoaded;
 
 	public static void RequestAdmobBanner(){
+		if (PreferenceManager.AdsRemoved)
+			return;
+		bannerView = new BannerView (AdMob_BannerAd, AdSize.Banner, AdPosition.Bottom);
+		bannerView.LoadAd (new AdRequest.Builder ().Build ());
 	}
 
 	public static void ShowAdmobBanner(){
+		if (PreferenceManager.AdsRemoved)
+			return;
+		if (bannerView == null)
+			RequestAdmobBanner ();
+		bannerView.Show ();
 	}
 
 		/**

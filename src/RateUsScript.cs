@@ -1,5 +1,4 @@
 using UnityEngine;
-using com.norrelia.planeshooter.war;
 
 public class RateUsScript : MonoBehaviour {
 

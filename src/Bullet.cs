@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Bullet : MonoBehaviour {
+
+	public GameObject explosionPrefab;
+}

@@ -1,0 +1,6 @@
+public class EnemyBomberScript : EnemyScript {
+
+	public void onMirageSpawn (float pHealth, float pSpeed) {
+		onSpawn (pHealth);
+	}
+}

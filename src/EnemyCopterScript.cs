@@ -1,0 +1,6 @@
+public class EnemyCopterScript : EnemyScript {
+
+	public void onCopterSpawn (float pHealth, float pSpeed) {
+		onSpawn (pHealth);
+	}
+}

@@ -1,0 +1,6 @@
+public class EnemyPlaneMGScript : EnemyScript {
+
+	public void onPlaneMgSpawn (float pHealth, float pSpeed) {
+		onSpawn (pHealth);
+	}
+}
