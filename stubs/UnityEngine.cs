@@ -80,7 +80,10 @@ namespace UnityEngine
 
 		public void SendMessage(string methodName)
 		{
-			foreach (MonoBehaviour behaviour in components.OfType<MonoBehaviour>().ToArray())
+			MonoBehaviour[] receivers = components.OfType<MonoBehaviour>().Where(b => Engine.Find(b, methodName) != null).ToArray();
+			if (receivers.Length == 0)
+				Debug.Log("SendMessage " + methodName + " has no receiver!");
+			foreach (MonoBehaviour behaviour in receivers)
 				Engine.Call(behaviour, methodName);
 		}
 	}
