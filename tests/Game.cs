@@ -14,7 +14,7 @@ public static class Game
 {
 	public static StringWriter Output;
 
-	public static string Start(int level = 1, string prefsFile = null)
+	public static string Start(int level = 1, string prefsFile = null, bool signInFails = false)
 	{
 		prefsFile = prefsFile ?? Path.GetTempFileName();
 		PlayerPrefs.path = prefsFile;
@@ -25,7 +25,7 @@ public static class Game
 		Constants.LevelSwitchFromMenu = Constants.StoreFromMenu = Constants.IsFirstTime = false;
 		AdManager.bannerView = null;
 		AdManager.interstitial = null;
-		Social.signInFails = false;
+		Social.signInFails = signInFails;
 		UnityEngine.Random.InitState(7);
 		Output = new StringWriter();
 		Console.SetOut(Output);
