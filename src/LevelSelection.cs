@@ -62,9 +62,11 @@ public class LevelSelection : MonoBehaviour {
 			}
 		}
 		
-		// On a multiple of 12 the modulo is 0, so no index in the loop matched the current level;
-		// button 11 is made current here instead.
+		// On a multiple of 12 the modulo is 0, so the loop showed every button locked; button 11 is
+		// made current here instead and the buttons before it passed.
 		if(currentLevel%12 == 0){
+				for(int i=0; i < 11; i++)
+					levels[i].gameObject.GetComponent<tk2dSprite>().SetSprite(2);
 			
 				levels[11].GetComponent<Collider>().enabled = true;
 				levels[11].gameObject.GetComponent<tk2dSprite>().SetSprite(0);

@@ -14,7 +14,10 @@ namespace UnityEngine
 
 		public static implicit operator bool(Object o) { return !ReferenceEquals(o, null) && !o.destroyed; }
 
-		public static void Destroy(Object o) { Engine.Destroy(o as GameObject ?? ((Component)o).gameObject); }
+		/// <summary>
+		/// The game destroys only whole GameObjects.
+		/// </summary>
+		public static void Destroy(Object obj) { Engine.Destroy((GameObject)obj); }
 
 		public static T Instantiate<T>(T original) where T : Object { return Engine.Instantiate(original); }
 	}

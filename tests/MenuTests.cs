@@ -46,7 +46,7 @@ public class MenuTests
 		Game.Start(24);
 		Game.Run("send MainMenu OnPlayButtonPressed");
 		levels = Game.Find<LevelSelection>("LevelSelect").levels;
-		Assert.Equal(0, Sprite(levels[11]));
+		Assert.Equal(new[] { 2, 2, 2, 2, 2, 2, 2, 2, 2, 2, 2, 0 }, levels.Select(Sprite));
 		Assert.Equal("24", Label(levels[11]));
 	}
 
