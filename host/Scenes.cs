@@ -160,7 +160,6 @@ public static class Scenes
 		AirStrikeScript strike = Add<AirStrikeScript>("AirStrike");
 		strike.player = player;
 		strike.jet = Obj("Jet", null, new Vector3(0f, 20f, -30f), false);
-		strike.SPEED = 12f;
 		strike.jetSound = strike.gameObject.AddComponent<AudioSource>();
 		strike.launchSound = strike.gameObject.AddComponent<AudioSource>();
 		strike.bombPrefab = Add<AirStrikeBomb>("Bomb", null, default(Vector3), false);

@@ -4,8 +4,8 @@ using System;
 
 /// <summary>
 /// The jet flies level toward the player and drops all bombs once its z comes within
-/// DROP_BOMB_DISTANCE of the player's. Five seconds later it stops, raises OnAirstrikeComplete and
-/// hides.
+/// DROP_BOMB_DISTANCE, or one frame's flight if that is more, of the player's. Five seconds later it
+/// stops, raises OnAirstrikeComplete and hides.
 /// </summary>
 public class AirStrikeScript : MonoBehaviour
 {
@@ -85,9 +85,9 @@ public class AirStrikeScript : MonoBehaviour
 			distance = jet.transform.position.z - player.transform.position.z;
 		
 
-			// bombsDropped limits each strike to one drop, even though the jet stays in range for
-			// several frames.
-			if (Mathf.Abs(distance)<DROP_BOMB_DISTANCE && !bombsDropped)
+			// The range is at least one frame's flight, so a fast jet cannot pass it between two
+			// frames; bombsDropped limits each strike to one drop while the jet stays in range.
+			if (Mathf.Abs(distance)<Mathf.Max(DROP_BOMB_DISTANCE, SPEED * Time.deltaTime) && !bombsDropped)
 			{
 				Methods.playSound(launchSound);
 

@@ -128,6 +128,8 @@ namespace UnityEngine
 		public static float Ceil(float f) { return (float)Math.Ceiling(f); }
 
 		public static float Clamp(float value, float min, float max) { return value < min ? min : value > max ? max : value; }
+
+		public static float Max(float a, float b) { return Math.Max(a, b); }
 	}
 
 	public static class Random

@@ -27,6 +27,7 @@ public static class Game
 		AdManager.interstitial = null;
 		Social.signInFails = signInFails;
 		UnityEngine.Random.InitState(7);
+		Time.deltaTime = 1f / 60f;
 		Output = new StringWriter();
 		Console.SetOut(Output);
 		Program.Start(prefsFile);
@@ -40,11 +41,12 @@ public static class Game
 	}
 
 	/// <summary>
-	/// Main menu, Play, the level button: LoadingScene, then Scene1.
+	/// Main menu, Play, the level button: LoadingScene, then Scene1, at the given frames per second.
 	/// </summary>
-	public static void Play(int level = 1)
+	public static void Play(int level = 1, int frameRate = 60)
 	{
 		Start(level);
+		Time.deltaTime = 1f / frameRate;
 		Run("send MainMenu OnPlayButtonPressed", "send LevelSelect onLevelButton", "wait 0.1");
 	}
 

@@ -62,7 +62,7 @@ public class GameplayTests
 	[Fact]
 	public void AirStrikeBombsKillInReachAndTheButtonWaitsForTheStrikeToEnd()
 	{
-		Game.Play(2);
+		Game.Play(2, 45);
 		Assert.True(Game.WaitFor(() => Game.Enemies().Length > 0, 5));
 		GameObject enemy = Game.Enemies()[0];
 		Transform jet = Game.Find<AirStrikeScript>("AirStrike").jet.transform;
