@@ -389,11 +389,6 @@ public class MouseLook : MonoBehaviour
 		else
 			FIRE_RATE = 0.1f;
 		 
-		 // This overwrites both values computed above, so the gun's stored rate has no effect and
-		 // the delay between shots is always 0.2 seconds. Example: rate 50 would give 0.5, but 0.2
-		 // is used.
-		 FIRE_RATE = BLOODSPLAT_DISABLE_TIME;
-		 
 	}
 	IEnumerator enableFire()
 	{ 
@@ -474,8 +469,8 @@ public class MouseLook : MonoBehaviour
 	public void OnTap(GameObject enemyPlane)
 	{
 		 
-		// A shot is allowed only while fewer than AirGunCapacity rounds are fired and the 0.2
-		// second cooldown from enableFire has ended; an empty magazine starts a reload unless one
+		// A shot is allowed only while fewer than AirGunCapacity rounds are fired and the FIRE_RATE
+		// cooldown from enableFire has ended; an empty magazine starts a reload unless one
 		// is already running.
 		if(AirGunCapacity > Constants.Bullet_Fired)
 		{
@@ -651,7 +646,7 @@ public class MouseLook : MonoBehaviour
 			return PreferenceManager.getAirGunRate4();
 		}
 
-		// Gun 5 has no rate entry and returns -1, which the formula above would turn into a 1.01
+		// Gun 5 has no rate entry and returns -1, which the formula above turns into a 1.01
 		// second delay.
 		return -1;
 	

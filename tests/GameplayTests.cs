@@ -17,6 +17,9 @@ public class GameplayTests
 		Assert.True(enemy.activeSelf);
 
 		Game.Run("drag 7.2 0");
+		Assert.True(Game.WaitFor(() => Constants.Bullet_Fired == 1, 1));
+		Game.Run("wait 0.5");
+		Assert.Equal(1, Constants.Bullet_Fired);
 		Assert.True(Game.WaitFor(() => !enemy.activeSelf, 3));
 		Assert.Equal(3, LMC.g_enemyUnitsRemaining);
 		Assert.True(Game.WaitFor(() => Constants.Bullet_Fired == PreferenceManager.getAirGunCapacity1(), 30));
@@ -35,7 +38,7 @@ public class GameplayTests
 		Assert.Equal(Game.Find("Start1").transform.position, Game.Find("Player").transform.position);
 		Assert.True(Game.WaitFor(() => Game.Enemies().Length > 0, 5));
 		enemy = Game.Enemies()[0];
-		Assert.True(Game.WaitFor(() => !enemy.activeSelf, 3));
+		Assert.True(Game.WaitFor(() => !enemy.activeSelf, 5));
 	}
 
 	[Fact]
@@ -56,7 +59,7 @@ public class GameplayTests
 		Game.Run("wait 10");
 		Assert.Null(Game.Find("LevelComplete"));
 		Game.Run("send Spawner0 spawnEnemyWithDirection");
-		Assert.True(Game.WaitFor(() => Game.Find("LevelComplete") != null, 5));
+		Assert.True(Game.WaitFor(() => Game.Find("LevelComplete") != null, 10));
 	}
 
 	[Fact]
