@@ -65,7 +65,7 @@ public static class Scenes
 			Set(store, sprite, Obj(sprite, root, default(Vector3), sprite != "fullyUpgradedGO"));
 		store.GunsModelArray = Enumerable.Range(1, 5).Select(i => Obj("GunModel" + i, store.GunsModelParent, default(Vector3), i == 1)).ToArray();
 		foreach (string button in new[] { "Back", "GunLeft", "GunRight", "HealthUpgrade", "ShieldUpgrade", "UpgradeGun", "BuyGun", "Play", "Select" })
-			Set(store, "btn" + button, Add<tk2dUIItem>(button, root, default(Vector3), button != "GunLeft"));
+			Set(store, "btn" + button, Add<tk2dUIItem>(button, button == "UpgradeGun" ? store.GunUpgradePanel : button == "BuyGun" ? store.GunBuyPanel : root, default(Vector3), button != "GunLeft"));
 		store.CoinBuyPanel = Obj("CoinBuyPanel", root, default(Vector3), false);
 		store.upgradeSound = root.AddComponent<AudioSource>();
 		return root;

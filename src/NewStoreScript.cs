@@ -67,6 +67,7 @@ public class NewStoreScript : MonoBehaviour {
 		
 		Constants.IsFirstTime = true;
 		checkGunsUnlocked();
+		gunFullyUpgraded(gunMoveCounter+1);
 		updateHealthShieldText();
 		// gunMoveCounter is a zero-based index into GunsModelArray. The PreferenceManager calls
 		// and the reload helpers take a one-based gun id, which is why +1 appears throughout.

@@ -37,6 +37,10 @@ public class StoreTests
 		Assert.Equal("799", Text("PlayerCash"));
 		Assert.NotNull(Game.Find("fullyUpgradedGO"));
 		Assert.Null(Game.Find("GunUpgradePanel"));
+		Game.Run("click Back", "send MainMenu OnStoreButtonPressed");
+		Assert.NotNull(Game.Find("fullyUpgradedGO"));
+		Game.Run("click UpgradeGun");
+		Assert.Equal(799, PreferenceManager.getPlayerCash());
 	}
 
 	[Fact]
