@@ -505,9 +505,7 @@ public class MouseLook : MonoBehaviour
 					enemy.setDamage(mBulletDamage);
 				}
 
-				// hit is never assigned by a raycast here, so the splat goes to that field's
-				// stored point and not to the enemy.
-				animateBloodSplat(hit.point);
+				animateBloodSplat(enemyPlane.transform.position);
 
 				HitYes = true;
 

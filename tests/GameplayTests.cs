@@ -18,6 +18,7 @@ public class GameplayTests
 
 		Game.Run("drag 7.2 0");
 		Assert.True(Game.WaitFor(() => Constants.Bullet_Fired == 1, 1));
+		Assert.Equal(enemy.transform.position, Game.Find("BloodSplat").transform.position);
 		Game.Run("wait 0.5");
 		Assert.Equal(1, Constants.Bullet_Fired);
 		Assert.True(Game.WaitFor(() => !enemy.activeSelf, 3));
