@@ -53,15 +53,15 @@ public class AirStrikeBomb : MonoBehaviour {
 		{	
 			yield return new WaitForEndOfFrame();
 
-			// Measured before this frame's move. At 60 fps a speed of 30 moves 0.5 units per
-			// frame, which equals the threshold.
+			// Measured before this frame's move. The threshold is at least one frame's fall (0.5
+			// units at 60 fps), so the bomb cannot pass the player's height between two frames.
 			diff = Mathf.Abs(transform.position.y - playerY);
 
 			// Translate works in local space, so the random tilt given at spawn makes each bomb
 			// drift sideways as it falls.
 			transform.Translate(0f,-speed * Time.deltaTime,0f);
 
-			if(diff <= 0.5f)
+			if(diff <= Mathf.Max(0.5f, speed * Time.deltaTime))
 			{
 				// Stopping by name works because dropBomb started this coroutine by name.
 				// playExplosion still runs in this frame.

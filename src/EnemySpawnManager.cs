@@ -186,7 +186,7 @@ public class EnemySpawnManager : MonoBehaviour {
 		case ENEMY_IDS.CLASSIC1:
 			Vector3 cPos = Vector3.one;
 			if(isTutorial)
-				cPos = tutorialPoints[UnityEngine.Random.Range(0, tutorialPoints.Length-1)].transform.position;
+				cPos = tutorialPoints[UnityEngine.Random.Range(0, tutorialPoints.Length)].transform.position;
 			else
 				cPos = getPlaneSpawnPosition();
 
@@ -258,7 +258,7 @@ public class EnemySpawnManager : MonoBehaviour {
 	}
 
 	private Vector3 getCopterSpawnPosition(){
-		return copterSpawnPointList[UnityEngine.Random.Range(0, copterSpawnPointList.Count-1)].transform.position;
+		return copterSpawnPointList[UnityEngine.Random.Range(0, copterSpawnPointList.Count)].transform.position;
 	}
 
 	/// <summary>
@@ -277,11 +277,11 @@ public class EnemySpawnManager : MonoBehaviour {
 			}
 			return pos;
 		}
-		return planeSpawnPointList[UnityEngine.Random.Range(0, planeSpawnPointList.Count-1)].transform.position;
+		return planeSpawnPointList[UnityEngine.Random.Range(0, planeSpawnPointList.Count)].transform.position;
 	}
 
 	private Vector3 getShipSpawnPosition(){
-		return shipSpawnPointList[UnityEngine.Random.Range(0, shipSpawnPointList.Count-1)].transform.position;
+		return shipSpawnPointList[UnityEngine.Random.Range(0, shipSpawnPointList.Count)].transform.position;
 	}
 
 	/// <summary>
@@ -334,7 +334,7 @@ public class EnemySpawnManager : MonoBehaviour {
 	}
 
 	public Vector3 getFixedPlanePoint(int direction){
-		return planeFixedPointsArray[direction][UnityEngine.Random.Range(0, planeFixedPointsArray[direction].Count-1)].transform.position;
+		return planeFixedPointsArray[direction][UnityEngine.Random.Range(0, planeFixedPointsArray[direction].Count)].transform.position;
 	}
 
 	public void refreshList(){

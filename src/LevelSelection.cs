@@ -43,14 +43,17 @@ public class LevelSelection : MonoBehaviour {
 				levels[i].gameObject.GetComponent<tk2dSprite>().SetSprite(2);
 				levels[i].gameObject.GetComponentInChildren<TextMesh>().text = string.Empty;
 				LeanTween.cancel(levels[i]);
+				levels[i].transform.localScale = Vector3.one;
 
 			}else if(i == (currentLevel%12) - 1){
 				
 				levels[i].GetComponent<Collider>().enabled = true;
 				levels[i].gameObject.GetComponent<tk2dSprite>().SetSprite(0);
 				levels[i].gameObject.GetComponentInChildren<TextMesh>().text = currentLevel.ToString();	
-				// Pulses the current button; cancelled on the other buttons so a pulse from an
-				// earlier opening does not keep running.
+				// Pulses the current button, restarting a pulse from an earlier opening; the other
+				// buttons have theirs cancelled and their scale reset.
+				LeanTween.cancel(levels[i]);
+				levels[i].transform.localScale = Vector3.one;
 				LeanTween.scale(levels[i].gameObject,new Vector3(1.2f,1.2f,1f),0.3f).setLoopPingPong();
 				
 			}else if(i > (currentLevel%12) - 1){
@@ -59,6 +62,7 @@ public class LevelSelection : MonoBehaviour {
 				levels[i].gameObject.GetComponent<tk2dSprite>().SetSprite(5);
 				levels[i].gameObject.GetComponentInChildren<TextMesh>().text = string.Empty;
 				LeanTween.cancel(levels[i]);
+				levels[i].transform.localScale = Vector3.one;
 			}
 		}
 		

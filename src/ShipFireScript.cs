@@ -55,8 +55,9 @@ public class ShipFireScript : MonoBehaviour {
 	{
 		Muzzle.SetActive(true);
 
-		// The scale is reset so every shot restarts the muzzle flash at full size. The flash then
-		// shrinks to zero over 1 s and hides.
+		// The last shot's tween is cancelled and the scale reset so every shot restarts the muzzle
+		// flash at full size. The flash then shrinks to zero over 1 s and hides.
+		LeanTween.cancel(Muzzle);
 		Muzzle.transform.localScale = MuzzleScale;
 
 		LeanTween.scale(Muzzle,Vector3.zero,1f).setOnComplete(onMuzzleComplete);
