@@ -70,7 +70,7 @@ public class AirStrikeBomb : MonoBehaviour {
 				playExplosion();
 			}
 
-			yield return this._sync();
+			yield return null;
 		}
 	}
 

@@ -109,7 +109,7 @@ public class AirStrikeScript : MonoBehaviour
 				
 			jet.transform.position += jet.transform.forward * SPEED * Time.deltaTime;
 		
-			yield return this._sync();
+			yield return null;
 		}
 	}
 

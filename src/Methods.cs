@@ -49,11 +49,4 @@ public static class Methods {
 	public static GameObject getPlayer () {
 		return GameObject.FindGameObjectWithTag ("Player");
 	}
-
-	/// <summary>
-	/// Yielded by coroutines to wait one frame.
-	/// </summary>
-	public static object _sync (this MonoBehaviour behaviour) {
-		return null;
-	}
 }

@@ -64,7 +64,7 @@ public class PlayerRocketScript : MonoBehaviour {
 			transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(target.transform.position - transform.position), rotationSpeed * Time.deltaTime);
 			transform.position += transform.forward * movementSpeed * Time.deltaTime;
 
-			yield return this._sync();
+			yield return null;
 		}
 	}
 }

@@ -30,7 +30,7 @@ public class RocketScript : MonoBehaviour {
 
 			transform.position += transform.forward * movementSpeed * Time.deltaTime;
 
-			yield return this._sync();
+			yield return null;
 		}
 	}
 }

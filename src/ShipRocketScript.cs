@@ -41,7 +41,7 @@ public class ShipRocketScript : MonoBehaviour {
 
 			timer += Time.deltaTime;
 
-			yield return this._sync();
+			yield return null;
 		}
 		// Reset so a pooled rocket climbs for the full time when it is fired again.
 		timer = 0f;
@@ -54,7 +54,7 @@ public class ShipRocketScript : MonoBehaviour {
 
 			transform.position += transform.forward * movementSpeed * Time.deltaTime;
 
-			yield return this._sync();
+			yield return null;
 		}
 	}
 }
