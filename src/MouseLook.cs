@@ -385,7 +385,7 @@ public class MouseLook : MonoBehaviour
 		// Rate below 90 maps to 1 - rate/100 seconds, e.g. rate 40 gives 0.6; at 90 or more the
 		// delay stays at 0.1.
 		if(rate < 90)
-		FIRE_RATE = ((float)1.0f - (float)(rate*0.01));
+		FIRE_RATE = 1.0f - (float)(rate*0.01);
 		else
 			FIRE_RATE = 0.1f;
 		 

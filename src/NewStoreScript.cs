@@ -317,7 +317,7 @@ public class NewStoreScript : MonoBehaviour {
 	{
 		// Health is stored in steps of 10 starting at 100, and the level shown is health/10 - 9.
 		// For example, 100 shows 1 and 130 shows 4.
-		txtHealthLvl.text = (int.Parse((PreferenceManager.getPlayeHealth()/10).ToString()) - 9).ToString();
+		txtHealthLvl.text = (PreferenceManager.getPlayeHealth()/10 - 9).ToString();
 		txtShieldLvl.text = PreferenceManager.getInvisiabilityLevel().ToString();
 		txtHealthUpgradeCost.text = getHealthCost().ToString();
 		txtShieldUpgradeCost.text = getInvulCost().ToString();

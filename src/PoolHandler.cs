@@ -32,22 +32,16 @@ public class PoolHandler : MonoBehaviour {
 
 	public RocketScript getRocket(Vector3 position)
 	{
-		RocketScript rocket = ObjectPool.Spawn<RocketScript>(rocketPrefab,position);
-
-		return rocket;
+		return ObjectPool.Spawn<RocketScript>(rocketPrefab,position);
 	}
 
 	public ShipRocketScript getShipRocket(Vector3 position)
 	{
-		ShipRocketScript shipRocket = ObjectPool.Spawn<ShipRocketScript>(shipRocketPrefab,position);
-
-		return shipRocket;
+		return ObjectPool.Spawn<ShipRocketScript>(shipRocketPrefab,position);
 	}
 
 	public FireEffectParticleScript getFireEffect(Vector3 position)
 	{
-		FireEffectParticleScript fireEffect = ObjectPool.Spawn<FireEffectParticleScript>(fireEffectPrefab,position);
-
-		return fireEffect;
+		return ObjectPool.Spawn<FireEffectParticleScript>(fireEffectPrefab,position);
 	}
 }
