@@ -100,16 +100,16 @@ public class EnemySpawnManager : MonoBehaviour {
 
 	private void createPools(){
 		// One more than each type's enemy count for this level is pooled.
-		ObjectPool.CreatePool<EnemyClassic1Script>(e1Prefab, asLevelManagerScript.getEnemyCount(0) + 1);
-		ObjectPool.CreatePool<EnemyClassic2Script>(e2Prefab, asLevelManagerScript.getEnemyCount(1) + 1);
-		ObjectPool.CreatePool<EnemyPlaneMGScript>(e3Prefab, asLevelManagerScript.getEnemyCount(2) + 1);
-		ObjectPool.CreatePool<EnemyPlaneRocketScript>(e4Prefab, asLevelManagerScript.getEnemyCount(3) + 1);
-		ObjectPool.CreatePool<EnemyDroneScript>(e5Prefab, asLevelManagerScript.getEnemyCount(4) + 1);
-		ObjectPool.CreatePool<EnemyBomberScript>(e6Prefab, asLevelManagerScript.getEnemyCount(5) + 1);
-		ObjectPool.CreatePool<EnemyCopterScript>(e7Prefab, asLevelManagerScript.getEnemyCount(6) + 1);
+		ObjectPool.CreatePool<EnemyClassic1Script>(e1Prefab, asLevelManagerScript.getEnemyCount(ENEMY_IDS.CLASSIC1) + 1);
+		ObjectPool.CreatePool<EnemyClassic2Script>(e2Prefab, asLevelManagerScript.getEnemyCount(ENEMY_IDS.CLASSIC2) + 1);
+		ObjectPool.CreatePool<EnemyPlaneMGScript>(e3Prefab, asLevelManagerScript.getEnemyCount(ENEMY_IDS.AIRPLANEMG) + 1);
+		ObjectPool.CreatePool<EnemyPlaneRocketScript>(e4Prefab, asLevelManagerScript.getEnemyCount(ENEMY_IDS.ROCKETPLANE) + 1);
+		ObjectPool.CreatePool<EnemyDroneScript>(e5Prefab, asLevelManagerScript.getEnemyCount(ENEMY_IDS.DRONECOPTER) + 1);
+		ObjectPool.CreatePool<EnemyBomberScript>(e6Prefab, asLevelManagerScript.getEnemyCount(ENEMY_IDS.MIRAGEPLANE) + 1);
+		ObjectPool.CreatePool<EnemyCopterScript>(e7Prefab, asLevelManagerScript.getEnemyCount(ENEMY_IDS.COPTER) + 1);
 		// Ships only get a pool on ship levels, with no extra slot.
 		if(asLevelManagerScript.IsShipLevel()){
-			ObjectPool.CreatePool<EnemyShipScript>(shipPrefab, asLevelManagerScript.getEnemyCount(7));
+			ObjectPool.CreatePool<EnemyShipScript>(shipPrefab, asLevelManagerScript.getEnemyCount(ENEMY_IDS.SHIP));
 		}
 	}
 
@@ -128,7 +128,7 @@ public class EnemySpawnManager : MonoBehaviour {
 			if(!Methods.isPaused() && !Constants.isTutorialSpawningPaused){
 				// Only the first 8 turns spawn; later turns just wait while remaining units drop.
 				if(tutorialEnemyCounter < 8){
-					spawnEnemy(0, true);
+					spawnEnemy(ENEMY_IDS.CLASSIC1, true);
 					// Waits a random 3.00 to 5.50 seconds between spawns, e.g. 412/100 gives 4.12.
 					spawnTimer = Methods.getRandomNumber(300, 550) / 100f;
 				}
@@ -247,11 +247,11 @@ public class EnemySpawnManager : MonoBehaviour {
 		Vector3 vecPos = Vector3.zero;
 		if(cPos < 5){
 			cDt = UnityEngine.Random.Range(0, 10) > 4 ? -1f : 1f;
-			vecPos = new Vector3(UnityEngine.Random.Range(-50f, COMMON_SPAWN_POINT), -1.2f, COMMON_SPAWN_POINT * cDt);
+			vecPos = new Vector3(UnityEngine.Random.Range(-COMMON_SPAWN_POINT, COMMON_SPAWN_POINT), -1.2f, COMMON_SPAWN_POINT * cDt);
 		}
 		else{
 			cDt = UnityEngine.Random.Range(0, 10) > 4 ? -1f : 1f;
-			vecPos = new Vector3(COMMON_SPAWN_POINT * cDt, -1.2f, UnityEngine.Random.Range(-50f, COMMON_SPAWN_POINT));
+			vecPos = new Vector3(COMMON_SPAWN_POINT * cDt, -1.2f, UnityEngine.Random.Range(-COMMON_SPAWN_POINT, COMMON_SPAWN_POINT));
 		}
 
 		return vecPos;
