@@ -228,13 +228,11 @@ namespace UnityEngine
 	}
 
 	/// <summary>
-	/// There is no sound device: Play only counts.
+	/// There is no sound device: Play does nothing.
 	/// </summary>
 	public class AudioSource : Behaviour
 	{
-		public int playCount;
-
-		public void Play() { playCount++; }
+		public void Play() { }
 	}
 
 	public class Animator : Behaviour
@@ -266,7 +264,6 @@ namespace UnityEngine
 
 	public struct RaycastHit
 	{
-		public Vector3 point;
 	}
 
 	public class WaitForSeconds
